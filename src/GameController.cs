@@ -216,11 +216,8 @@ public class GameController : MonoBehaviour
 								if (isActive (itemKouguKeyPlane)) {
 										GameObject.Find ("MainAxis").transform.localRotation = Quaternion.Euler (0.0f,0.0f, -75.0f);
 										GameObject.Find ("Box").GetComponent<BoxCollider> ().enabled = false;
-										// isHitBox is a local that is reset to false on every
-										// call, so the "closed" message in the branch below is
-										// never shown.
 										isHitBox = !isHitBox;	
-								} else if (isHitBox) {
+								} else if (!isHitBox) {
 										this.UIController.getLog ("closed");
 								}
 								break;
