@@ -167,6 +167,7 @@ public class GameController : MonoBehaviour
 								if (isActive (itemOkimonoPlane)) {
 										itemKoyaKey.gameObject.SetActive (true);
 										itemOkimono.gameObject.SetActive (false);
+										itemOkimonoPlane.gameObject.SetActive (false);
 										melted.gameObject.SetActive (true);
 										this.UIController.getLog ("tokasita");
 								} else {
@@ -237,7 +238,7 @@ public class GameController : MonoBehaviour
 						break;
 				case "KoyaKey":
 						itemKoyaKey.SetActive (true);
-						GameObject.Find ("itemKoyaKey").SetActive (false);
+						GameObject.Find ("KoyaKey").SetActive (false);
 						break;
 				case "Ladder":
 						itemLadder.SetActive (true);
