@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// A test a job, each played through the example as a user types it.
+/// A test for each part of play, each played through the example as a user types it.
 /// </summary>
 public class GameTests
 {
